@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FilmByRating : MonoBehaviour
+{
+	private FilmByRateingController controller;
+	private Model model;
+	
+	private void Start()
+	{
+		controller = FindObjectOfType<FilmByRateingController>();
+		model = FindObjectOfType<Model>();
+		model.StateChanged += OnStateChanged;
+	}
+
+	private void Update()
+	{
+
+	}
+
+	public void OnStateChanged()
+	{
+		if(model.CurState == Model.State.GetFilmsByRating)
+		{
+			controller.GetFilmByRating();
+		}
+	}
+
+	private void OnDestroy()
+	{
+		model.StateChanged -= OnStateChanged;
+	}
+}
