@@ -1,0 +1,7 @@
+public class FilmByRateingController : FilmListController
+{
+	public void GetFilmByRating()
+	{
+		Request(new PHPWrapper.GetFilmsDesc("rating"));
+	}
+}

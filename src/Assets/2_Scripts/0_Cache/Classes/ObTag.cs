@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ObTag : MonoBehaviour
+{
+	public int ob;
+}
