@@ -81,7 +81,7 @@ public static class Program
 
 		AddFilmView addFilm = Add<AddFilmView>("AddFilmView");
 		byDate.addFilmObj = addFilm;
-		addFilm.windowPos = addFilm.start = addFilm.show = addFilm.end = addFilm.transform;
+		addFilm.windowPos = addFilm.start = addFilm.show = addFilm.end = (RectTransform)addFilm.transform;
 		addFilm.InfFilmName = Add<InputField>("FilmName", addFilm);
 		addFilm.InfFilmYear = Add<InputField>("FilmYear", addFilm);
 		addFilm.DropFilmMonth = Add<Dropdown>("FilmMonth", addFilm);
@@ -91,7 +91,7 @@ public static class Program
 
 		SetImdbView setImdb = Add<SetImdbView>("SetImdbView");
 		setImdb.window = setImdb.gameObject.AddComponent<SlidingWindow>();
-		setImdb.window.windowPos = setImdb.window.start = setImdb.window.show = setImdb.window.end = setImdb.transform;
+		setImdb.window.windowPos = setImdb.window.start = setImdb.window.show = setImdb.window.end = (RectTransform)setImdb.transform;
 		setImdb.InfLink = Add<InputField>("Link", setImdb);
 		Add<Button>("LinkSubmit", setImdb).onClick.AddListener(setImdb.Submit);
 
@@ -103,7 +103,7 @@ public static class Program
 		content.RatingText = Add<Text>("RowRatings", content.template);
 		content.templateImdbButton = Add<Button>("RowImdb", content.template);
 		content.templateImdbButton.gameObject.AddComponent<UrlHolder>();
-		RectTransform vote = Add<Animator>("RowVote", content.template).transform;
+		RectTransform vote = (RectTransform)Add<Animator>("RowVote", content.template).transform;
 		vote.gameObject.SetActive(false);
 		content.DropRating = Add<Dropdown>("RowRating", vote);
 		content.DropRating.gameObject.AddComponent<ObTag>();
@@ -129,7 +129,7 @@ public static class Program
 	private static RectTransform[] Rows()
 	{
 		UrlHolder[] links = Object.FindObjectOfType<ContentFilms>().template.parent.GetComponentsInChildren<UrlHolder>();
-		return links.Select(link => link.transform.parent).Where(row => row.gameObject.activeSelf).ToArray();
+		return links.Select(link => (RectTransform)link.transform.parent).Where(row => row.gameObject.activeSelf).ToArray();
 	}
 
 	public static string Do(string line)
@@ -154,11 +154,11 @@ public static class Program
 					target.GetComponent<Button>().onClick.Invoke();
 				} else
 				{
-					target.GetComponent<IPointerDownHandler>().OnPointerDown(new PointerEventData());
+					target.GetComponent<IPointerDownHandler>().OnPointerDown(new PointerEventData(null));
 				}
 				break;
 			case "vote":
-				RectTransform panel = Rows()[int.Parse(words[1]) - 1].GetComponentsInChildren<Animator>()[0].transform;
+				RectTransform panel = (RectTransform)Rows()[int.Parse(words[1]) - 1].GetComponentsInChildren<Animator>()[0].transform;
 				content.OpenVote(panel);
 				Dropdown rating = panel.GetComponentsInChildren<Dropdown>()[0];
 				rating.value = int.Parse(words[2]);

@@ -22,7 +22,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			GameObject go = (GameObject)obj;
-			RectTransform[] gone = go.transform.GetComponentsInChildren<RectTransform>();
+			Transform[] gone = go.transform.GetComponentsInChildren<Transform>();
 			go.transform.SetParent(null, false);
 			scene.RemoveAll(g => gone.Contains(g.transform));
 		}
@@ -33,8 +33,8 @@ namespace UnityEngine
 			scene.Add(copy);
 			copy.components = original.gameObject.components.Select(c => (Component)c.MemberwiseClone()).ToList();
 			copy.components.ForEach(c => c.gameObject = copy);
-			copy.transform.children = new List<RectTransform>();
-			foreach(RectTransform child in original.transform.children)
+			copy.transform.children = new List<Transform>();
+			foreach(Transform child in original.transform.children)
 			{
 				Instantiate(child).SetParent(copy.transform, false);
 			}
@@ -54,9 +54,9 @@ namespace UnityEngine
 			AddComponent<RectTransform>();
 		}
 
-		public RectTransform transform
+		public Transform transform
 		{
-			get { return (RectTransform)components[0]; }
+			get { return (Transform)components[0]; }
 		}
 
 		public void SetActive(bool value)
@@ -87,7 +87,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 
-		public RectTransform transform
+		public Transform transform
 		{
 			get { return gameObject.transform; }
 		}
@@ -107,18 +107,22 @@ namespace UnityEngine
 	{
 	}
 
-	public class RectTransform : Component
+	public class RectTransform : Transform
 	{
-		internal List<RectTransform> children = new List<RectTransform>();
-		public RectTransform parent { get; private set; }
-		public Vector3 position;
-		public Vector3 localPosition;
-		public Vector3 localScale;
 		public Vector2 anchoredPosition;
 		public Vector2 sizeDelta;
 		public Rect rect;
+	}
 
-		public void SetParent(RectTransform parent, bool worldPositionStays)
+	public class Transform : Component
+	{
+		internal List<Transform> children = new List<Transform>();
+		public Transform parent { get; private set; }
+		public Vector3 position;
+		public Vector3 localPosition;
+		public Vector3 localScale;
+
+		public void SetParent(Transform parent, bool worldPositionStays)
 		{
 			if(this.parent != null)
 			{

@@ -48,8 +48,15 @@ namespace UnityEngine.EventSystems
 		void OnPointerDown(PointerEventData eventData);
 	}
 
+	public class EventSystem : MonoBehaviour
+	{
+	}
+
 	public class PointerEventData
 	{
+		public PointerEventData(EventSystem eventSystem)
+		{
+		}
 	}
 }
 
