@@ -126,10 +126,10 @@ public static class Program
 		behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, null);
 	}
 
-	private static RectTransform[] Rows()
+	private static Transform[] Rows()
 	{
 		UrlHolder[] links = Object.FindObjectOfType<ContentFilms>().template.parent.GetComponentsInChildren<UrlHolder>();
-		return links.Select(link => (RectTransform)link.transform.parent).Where(row => row.gameObject.activeSelf).ToArray();
+		return links.Select(link => link.transform.parent).Where(row => row.gameObject.activeSelf).ToArray();
 	}
 
 	public static string Do(string line)
@@ -185,7 +185,7 @@ public static class Program
 		{
 			return screen + "  user: " + GameObject.Find("User").GetComponent<InputField>().text + "\n";
 		}
-		RectTransform[] rows = Rows();
+		Transform[] rows = Rows();
 		for(int i = 0; i < rows.Length; i++)
 		{
 			screen += "\n" + (i + 1) + ". " + string.Concat(rows[i].GetComponentsInChildren<Text>().Select(text => text.text));
