@@ -77,7 +77,7 @@ public class AddFilmView : MonoBehaviour
 		DropFilmMonth.options = tempList;
 
 		tempList = new List<Dropdown.OptionData>();
-		foreach (string item in Helper.RaitMaterial)
+		foreach (string item in Helper.Ratings)
 		{
 			tempList.Add(new Dropdown.OptionData(item));
 		}

@@ -65,7 +65,7 @@ public class ContentFilms : MonoBehaviour
 		}
 		ContentElements.Clear();
 		List<Dropdown.OptionData> tempList = new List<Dropdown.OptionData>();
-		foreach (string item in Helper.RaitMaterial)
+		foreach (string item in Helper.Ratings)
 		{
 			tempList.Add(new Dropdown.OptionData(item));
 		}
