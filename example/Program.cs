@@ -40,7 +40,7 @@ public static class Program
 		Add<PHPWrapper>("PHPWrapper").url = url;
 		Add<FilmByDateController>("Controllers");
 		Add<FilmByNameController>("Controllers");
-		Add<FilmByRateingController>("Controllers");
+		Add<FilmByRatingController>("Controllers");
 
 		Login login = Add<Login>("Login");
 		login.gameObject.AddComponent<LoginController>();

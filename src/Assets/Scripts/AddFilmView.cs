@@ -22,7 +22,7 @@ public class AddFilmView : MonoBehaviour
 	private PHPWrapper.AddFilmDesc desc;
 	private RectTransform targetPos;
 	public float smoothSpeed = 3.0f;
-	private Vector3 velovity = Vector3.zero;
+	private Vector3 velocity = Vector3.zero;
 	
 	[ContextMenu("Show")]
 	public void Show()
@@ -35,7 +35,7 @@ public class AddFilmView : MonoBehaviour
 		if(!isShowing)
 		{
 			isShowing = true;
-			velovity = Vector3.zero;
+			velocity = Vector3.zero;
 			windowPos.position = start.position;
 			targetPos = show;
 			InfFilmName.text = string.Empty;
@@ -88,7 +88,7 @@ public class AddFilmView : MonoBehaviour
 	{
 		if(targetPos != null)
 		{
-			windowPos.position = Vector3.SmoothDamp(windowPos.position, targetPos.position, ref velovity, smoothSpeed);
+			windowPos.position = Vector3.SmoothDamp(windowPos.position, targetPos.position, ref velocity, smoothSpeed);
 		}
 		if(desc != null && desc.done)
 		{

@@ -73,7 +73,7 @@ public class ContentFilms : MonoBehaviour
 		for (int i = 0; i < model.FilmsByDate.Count; i++)
 		{
 			Model.Film film = model.FilmsByDate[i];
-			float myRateing = 2;
+			float myRating = 2;
 			templateText.text = film.name;
 			RatingText.text = string.Empty;
 			foreach (var item in film.filmRatings)
@@ -81,7 +81,7 @@ public class ContentFilms : MonoBehaviour
 				RatingText.text += "      " + item.username + ": " + item.value;
 				if(item.username == php.GetMyName())
 				{
-					myRateing = item.value;
+					myRating = item.value;
 				}
 			}
 
@@ -105,7 +105,7 @@ public class ContentFilms : MonoBehaviour
 			
 			//Drop down stuff
 			DropRating.options = tempList;
-			DropRating.value = (int)myRateing;
+			DropRating.value = (int)myRating;
 			DropRating.GetComponent<ObTag>().ob = film.id;
 			
 			//Template stuff

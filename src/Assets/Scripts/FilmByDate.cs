@@ -14,7 +14,7 @@ public class FilmByDate : MonoBehaviour
 	{
 		controller = FindObjectOfType<FilmByDateController>();
 		model = FindObjectOfType<Model>();
-		model.FilmsByDateChanged += OnListGetFilmsByDateChnaged;
+		model.FilmsByDateChanged += OnListGetFilmsByDateChanged;
 		model.StateChanged += OnStateChanged;
 		InfYear.text = System.DateTime.Now.Year.ToString();
 		List<Dropdown.OptionData> tempList = new List<Dropdown.OptionData>();
@@ -33,12 +33,12 @@ public class FilmByDate : MonoBehaviour
 
 	}
 
-	public void OnDateChanged(string ka)
+	public void OnDateChanged(string value)
 	{
 		OnStateChanged();
 	}
 
-	public void OnDateChanged(int ka)
+	public void OnDateChanged(int value)
 	{
 		OnStateChanged();
 	}
@@ -56,14 +56,14 @@ public class FilmByDate : MonoBehaviour
 		}
 	}
 
-	public void OnListGetFilmsByDateChnaged()
+	public void OnListGetFilmsByDateChanged()
 	{
 		Debug.Log("films: " + model.FilmsByDate.Count);
 	}
 
 	private void OnDestroy()
 	{
-		model.FilmsByDateChanged -= OnListGetFilmsByDateChnaged;
+		model.FilmsByDateChanged -= OnListGetFilmsByDateChanged;
 		model.StateChanged -= OnStateChanged;
 	}
 

@@ -3,12 +3,12 @@ using UnityEngine.UI;
 
 public class FilmByRating : MonoBehaviour
 {
-	private FilmByRateingController controller;
+	private FilmByRatingController controller;
 	private Model model;
 	
 	private void Start()
 	{
-		controller = FindObjectOfType<FilmByRateingController>();
+		controller = FindObjectOfType<FilmByRatingController>();
 		model = FindObjectOfType<Model>();
 		model.StateChanged += OnStateChanged;
 	}

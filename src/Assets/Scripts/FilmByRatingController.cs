@@ -1,4 +1,4 @@
-public class FilmByRateingController : FilmListController
+public class FilmByRatingController : FilmListController
 {
 	public void GetFilmByRating()
 	{
