@@ -69,11 +69,10 @@ public class ContentFilms : MonoBehaviour
 		{
 			tempList.Add(new Dropdown.OptionData(item));
 		}
-		float y = 0;
 		for (int i = 0; i < model.FilmsByDate.Count; i++)
 		{
 			Model.Film film = model.FilmsByDate[i];
-			float myRating = 2;
+			int myRating = 2;
 			templateText.text = film.name;
 			RatingText.text = string.Empty;
 			foreach (var item in film.filmRatings)
@@ -105,17 +104,15 @@ public class ContentFilms : MonoBehaviour
 			
 			//Drop down stuff
 			DropRating.options = tempList;
-			DropRating.value = (int)myRating;
+			DropRating.value = myRating;
 			DropRating.GetComponent<ObTag>().ob = film.id;
 			
 			//Template stuff
-			RectTransform thisClone = Instantiate(template).GetComponent<RectTransform>();
+			RectTransform thisClone = Instantiate(template);
 			thisClone.SetParent(template.parent, false);
 			thisClone.localPosition = new Vector3(template.localPosition.x, template.localPosition.y - (template.rect.height + 10) * i, template.localPosition.z);
 			thisClone.gameObject.SetActive(true);
 			ContentElements.Add(thisClone);
-			
-			y = thisClone.anchoredPosition.y + thisClone.rect.height + 20;
 			if(oldState != model.CurState)
 			{
 				scrollbar.value = 1;
@@ -140,8 +137,7 @@ public class ContentFilms : MonoBehaviour
 	public void SubmitVote(Dropdown togRating)
 	{
 		int value = togRating.value;
-		ObTag t = togRating.GetComponent<ObTag>();
-		int id = t.ob;
+		int id = togRating.GetComponent<ObTag>().ob;
 		Debug.Log("id: " + id + "   value: " + value);
 		desc = new PHPWrapper.RateFilmDesc(id, value);
 		php.AsyncRateFilm(desc);

@@ -29,8 +29,7 @@ public class LeftGui : MonoBehaviour
 		model = FindObjectOfType<Model>();
 		recT = GetComponent<RectTransform>();
 		children = new List<Child>();
-		LeftGuiElement[] cn = transform.GetComponentsInChildren<LeftGuiElement>();
-		foreach (LeftGuiElement item in cn)
+		foreach (LeftGuiElement item in transform.GetComponentsInChildren<LeftGuiElement>())
 		{
 			children.Add(new Child(item.GetComponent<RectTransform>(), item, item.slider));
 		}
@@ -39,7 +38,7 @@ public class LeftGui : MonoBehaviour
 
 	private void Update()
 	{
-		Vector2 target = Vector3.zero;
+		Vector2 target = Vector2.zero;
 		foreach (Child item in children)
 		{
 			if(item.skript.setStateTo == model.CurState)

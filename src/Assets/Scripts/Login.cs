@@ -33,7 +33,7 @@ public class Login : MonoBehaviour
 	{
 		if(model.CurState != Model.State.Login)
 		{
-			rectT.localPosition = ClassExtensions.NewX(rectT.localPosition, rectT.localPosition.x - Time.deltaTime * (-rectT.InverseTransformPoint(new Vector3(0, 0)).x + rectT.sizeDelta.x / 2));
+			rectT.localPosition = ClassExtensions.NewX(rectT.localPosition, rectT.localPosition.x - Time.deltaTime * (-rectT.InverseTransformPoint(Vector3.zero).x + rectT.sizeDelta.x / 2));
 		} else
 		{
 			rectT.localPosition = ClassExtensions.NewX(rectT.localPosition, rectT.localPosition.x * (1 - Time.deltaTime));	
